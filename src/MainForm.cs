@@ -1481,10 +1481,16 @@ namespace upserve
 
 		private void RemSelected_Click(object sender, System.EventArgs e)
 		{
+			// The grid shows the table's default view, so its row numbers are the view's.
+			DataView view = ((DataTable)dataGrid1.DataSource).DefaultView;
+			for(int i=view.Count-1;i>=0;i--) if( dataGrid1.IsSelected(i) ) view.Delete(i);
+			dataGrid_CellChanged(sender, e);
 		}
 
 		private void QueryTimer_Tick(object sender, System.EventArgs e)
 		{
+			// Mono does not repaint the grid for the worker thread's writes
+			dataGrid1.Invalidate();
 			//We are not already executing testing
 			if( threadActive == false ) {
 				// Starting a thread to process the testing
