@@ -635,6 +635,7 @@ namespace upserve
 			this.SaveConfig.Size = new System.Drawing.Size(72, 24);
 			this.SaveConfig.TabIndex = 2;
 			this.SaveConfig.Text = "Save";
+			this.SaveConfig.Click += new System.EventHandler(this.SaveConfig_Click);
 			// 
 			// logging
 			// 
@@ -1881,6 +1882,11 @@ namespace upserve
 			for(i=referenceList.CheckedItems.Count-1;i>=0;i--)
 				referenceList.Items.Remove(referenceList.CheckedItems[i].ToString());
 			saveRef.Enabled = true;
+		}
+
+		private void SaveConfig_Click(object sender, System.EventArgs e)
+		{
+			this.SaveConfigs();
 		}
 
 		private void saveRef_Click(object sender, System.EventArgs e)
