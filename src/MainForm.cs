@@ -1210,9 +1210,9 @@ namespace upserve
 		}
 
 		/// <summary>
-		/// Speaks SMTP by hand on port 25 of the configured server. Commands are written one after
-		/// another without reading any reply. Only InvalidOperationException is caught here. An
-		/// exception from the connect in the constructor is thrown before the try.
+		/// Speaks SMTP by hand on port 25 of the configured server. Reads the greeting, and one reply
+		/// line after each command before writing the next. Only InvalidOperationException is caught
+		/// here. An exception from the connect in the constructor is thrown before the try.
 		/// </summary>
 		private void Sendmail(string to, string subject, string body)
 		{
@@ -1230,36 +1230,43 @@ namespace upserve
 			{
 				NetworkStream stream = client.GetStream();
 				StreamReader reader = new StreamReader(client.GetStream());
+				reader.ReadLine();
 
 				//Introduce ourselves
 				data = "HELO server " + CRLF;
 				aBytes = System.Text.Encoding.ASCII.GetBytes(data.ToCharArray());
 				stream.Write(aBytes, 0, aBytes.Length);
+				reader.ReadLine();
 
 				//Who's the mail from?
 				data = "MAIL FROM: <" + fromemail.Text + ">" + CRLF;
 				aBytes = System.Text.Encoding.ASCII.GetBytes(data.ToCharArray());
 				stream.Write(aBytes, 0, aBytes.Length);
+				reader.ReadLine();
 			
 				//Who's the mail to?
 				data = "RCPT TO: <" + to + ">" + CRLF;
 				aBytes = System.Text.Encoding.ASCII.GetBytes(data.ToCharArray());
 				stream.Write(aBytes, 0, aBytes.Length);
+				reader.ReadLine();
 
 				//The mail content
 				data = "DATA " + CRLF;
 				aBytes = System.Text.Encoding.ASCII.GetBytes(data.ToCharArray());
 				stream.Write(aBytes, 0, aBytes.Length);
+				reader.ReadLine();
 
 				//The mail message body
 				data = "SUBJECT: " + subject + CRLF + body + CRLF + "." + CRLF;
 				aBytes = System.Text.Encoding.ASCII.GetBytes(data.ToCharArray());
 				stream.Write(aBytes, 0, aBytes.Length);
+				reader.ReadLine();
 
 				//end the sending
 				data = "QUIT " + CRLF;
 				aBytes = System.Text.Encoding.ASCII.GetBytes(data.ToCharArray());
 				stream.Write(aBytes, 0, aBytes.Length);
+				reader.ReadLine();
 
 				stream.Close();
 				reader.Close();
