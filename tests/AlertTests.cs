@@ -9,23 +9,6 @@ namespace tests
 {
 	public class AlertTests
 	{
-		// A port nothing listens on.
-		public static int ClosedPort()
-		{
-			TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
-			listener.Start();
-			int port = ((IPEndPoint)listener.LocalEndpoint).Port;
-			listener.Stop();
-			return port;
-		}
-
-		// Runs one QueryTimer tick and waits for the node test it starts.
-		public static void QueryTick(FormRun run)
-		{
-			run.Tick("QueryTimer_Tick");
-			((Thread)run.Field("thread")).Join();
-		}
-
 		// An SMTP server on 127.0.0.1:25 that keeps each delivered message with its recipient. Like
 		// strict servers, it refuses a client that talks before the greeting.
 		class SmtpListener
@@ -85,9 +68,9 @@ namespace tests
 			SmtpListener smtp = new SmtpListener();
 			try
 			{
-				using (FormRun run = new FormRun("gone;127.0.0.1;" + ClosedPort() + "|", Config("")))
+				using (FormRun run = new FormRun("gone;127.0.0.1;" + FormRun.ClosedPort() + "|", Config("")))
 				{
-					QueryTick(run);
+					run.QueryTick();
 					Assert.Equal(2, smtp.Messages.Count);
 					Assert.Contains("RCPT TO: <a@example.org>", smtp.Messages[0]);
 					Assert.Contains("RCPT TO: <b@example.org>", smtp.Messages[1]);
@@ -103,9 +86,9 @@ namespace tests
 			SmtpListener smtp = new SmtpListener();
 			try
 			{
-				using (FormRun run = new FormRun("gone;127.0.0.1;" + ClosedPort() + "|", Config("test_references=1\n")))
+				using (FormRun run = new FormRun("gone;127.0.0.1;" + FormRun.ClosedPort() + "|", Config("test_references=1\n")))
 				{
-					QueryTick(run);
+					run.QueryTick();
 					Assert.Empty(smtp.Messages);
 				}
 			}

@@ -18,5 +18,25 @@ namespace tests
 				Assert.Equal("mail.example.org", run.Ini("email", "smtp"));
 			}
 		}
+
+		[Fact]
+		public void TreeShowsOnlyTheChosenPanelAndIntervalAndClosingAreSaved()
+		{
+			using (FormRun run = new FormRun())
+			{
+				run.Find<TabControl>("tabs").SelectedIndex = 3;
+				TreeView tree = run.Find<TreeView>("configTree");
+				tree.SelectedNode = tree.Nodes[1].Nodes[1];
+				Assert.True(run.Find<Panel>("email_options").Visible);
+				tree.SelectedNode = tree.Nodes[2];
+				Assert.True(run.Find<Panel>("logging").Visible);
+				Assert.False(run.Find<Panel>("email_options").Visible);
+
+				run.Find<TextBox>("QueryTimerIntervalSetting").Text = "7";
+				Assert.Equal(7000, ((Timer)run.Field("QueryTimer")).Interval);
+				run.Form.Close();
+				Assert.Equal("7000", run.Ini("general", "queryinterval"));
+			}
+		}
 	}
 }

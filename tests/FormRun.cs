@@ -1,5 +1,8 @@
 using System;
 using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using System.Threading;
 using System.Reflection;
 using System.Windows.Forms;
 using upserve;
@@ -13,6 +16,14 @@ namespace tests
 	public class FormRun : IDisposable
 	{
 		public readonly MainForm Form;
+
+		// libgdiplus opens and closes an X connection as it starts, and Xvfb often resets a
+		// connection opened right after that one closes, as WinForms' first one would be.
+		static FormRun()
+		{
+			new System.Drawing.Bitmap(1, 1).Dispose();
+			Thread.Sleep(200);
+		}
 
 		public FormRun(string objects = "", string extra = "")
 		{
@@ -43,6 +54,35 @@ namespace tests
 		public void Tick(string handler)
 		{
 			Call(handler, null, EventArgs.Empty);
+		}
+
+		// Runs one QueryTimer tick and waits for the node test it starts.
+		public void QueryTick()
+		{
+			Tick("QueryTimer_Tick");
+			((Thread)Field("thread")).Join();
+		}
+
+		// A started listener on a free port of 127.0.0.1; connects to it succeed.
+		public static TcpListener Listen()
+		{
+			TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
+			listener.Start();
+			return listener;
+		}
+
+		// A port nothing listens on.
+		public static int ClosedPort()
+		{
+			TcpListener listener = Listen();
+			int port = Port(listener);
+			listener.Stop();
+			return port;
+		}
+
+		public static int Port(TcpListener listener)
+		{
+			return ((IPEndPoint)listener.LocalEndpoint).Port;
 		}
 
 		public string Ini(string section, string key)

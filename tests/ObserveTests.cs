@@ -1,5 +1,7 @@
 using System.Data;
+using System.Net.Sockets;
 using System.Windows.Forms;
+using upserve;
 using Xunit;
 
 namespace tests
@@ -18,6 +20,77 @@ namespace tests
 				Assert.Equal(2, table.Rows.Count);
 				Assert.Equal("c", table.Rows[1]["Object Name"]);
 				Assert.Equal("a;127.0.0.1;80|c;127.0.0.3;82|", run.Ini("observe", "objects"));
+			}
+		}
+
+		[Fact]
+		public void EditedObjectsAreSavedWhenTheCellChangesAndListedAgain()
+		{
+			using (FormRun run = new FormRun("a;127.0.0.1;80|"))
+			{
+				DataGrid grid = run.Find<DataGrid>("dataGrid1");
+				grid[0, 0] = "renamed";
+				((DataTable)grid.DataSource).Rows.Add("new", "127.0.0.9", "22");
+				grid.CurrentCell = new DataGridCell(1, 1);
+				Assert.Equal("renamed;127.0.0.1;80|new;127.0.0.9;22|", run.Ini("observe", "objects"));
+				using (MainForm again = new MainForm())
+				{
+					again.Show();
+					DataTable table = (DataTable)((DataGrid)again.Controls.Find("dataGrid1", true)[0]).DataSource;
+					Assert.Equal("new", table.Rows[1]["Object Name"]);
+				}
+			}
+		}
+
+		[Fact]
+		public void EachTickTestsTheLeastQueriedObjectAndShowsItsStatus()
+		{
+			TcpListener listener = FormRun.Listen();
+			try
+			{
+				string open = FormRun.Port(listener).ToString(), closed = FormRun.ClosedPort().ToString();
+				string objects = "up;127.0.0.1;" + open + "|partly;127.0.0.1;" + open + "," + closed + "|down;127.0.0.1;" + closed + "|bad;127.0.0.1;x|none;127.0.0.1;0,80|";
+				using (FormRun run = new FormRun(objects))
+				{
+					DataTable table = (DataTable)run.Find<DataGrid>("dataGrid1").DataSource;
+					string[] expected = { "ERROR [No Port]", "MALFORMED PORT STRING", "SERVER DOWN", "FAILED [Port " + closed + "]", "Success" };
+					for (int tick = 0; tick < 5; tick++)
+					{
+						run.QueryTick();
+						int row = 4 - tick;
+						Assert.Equal(expected[tick], table.Rows[row]["Status"]);
+						Assert.Equal(1, table.Rows[row]["QOrder"]);
+						if (row > 0) Assert.Equal(0, table.Rows[row - 1]["QOrder"]);
+					}
+					Assert.EndsWith("ms", (string)table.Rows[0]["Latency"]);
+					Assert.NotEqual("Never", table.Rows[0]["Last Query"]);
+				}
+			}
+			finally { listener.Stop(); }
+		}
+
+		[Fact]
+		public void PauseStopsTheMonitorUntilResumedByHandOrAfterAMinute()
+		{
+			using (FormRun run = new FormRun())
+			{
+				Timer query = (Timer)run.Field("QueryTimer");
+				Button pause = run.Find<Button>("PauseTest");
+				Label header = run.Find<Label>("HeaderLabel");
+				pause.PerformClick();
+				Assert.False(query.Enabled);
+				Assert.Equal("Observed Objects (paused)", header.Text);
+				pause.PerformClick();
+				Assert.True(query.Enabled);
+				Assert.Equal("Observed Objects", header.Text);
+
+				pause.PerformClick();
+				run.Tick("AutoResume_Tick");
+				Assert.Equal("Resuming Monitor in 59 Seconds", run.Find<Label>("StatusLabel").Text);
+				for (int tick = 1; tick < 60; tick++) run.Tick("AutoResume_Tick");
+				Assert.False(query.Enabled);
+				run.Tick("AutoResume_Tick");
+				Assert.True(query.Enabled);
 			}
 		}
 	}

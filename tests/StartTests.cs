@@ -22,5 +22,48 @@ namespace tests
 				Assert.True(run.Find<LinkLabel>("demoLabel").Visible);
 			}
 		}
+
+		[Fact]
+		public void WrongSerialKeepsTheEvaluationVersion()
+		{
+			using (FormRun run = new FormRun("", "license_serial=0123456789ABCDEF0123456789ABCDEF\nlicense_name=Someone\nlicense_email=someone@example.org"))
+			{
+				Assert.Equal("Evaluation Version", run.Find<Label>("label_regver").Text);
+				Assert.True(run.Find<Button>("registerBtn").Enabled);
+				Assert.True(((Timer)run.Field("demoTimer")).Enabled);
+				Assert.False((bool)run.Call("ckSerial", "someone@example.org", "Someone", "not a serial"));
+			}
+		}
+
+		[Fact]
+		public void EvaluationCountsDownAndClosesAfterAnHour()
+		{
+			using (FormRun run = new FormRun())
+			{
+				bool closed = false;
+				run.Form.Closed += (sender, e) => closed = true;
+				run.Tick("demoTimer_Tick");
+				Assert.Equal("EVALUATION VERSION - Software will close in 59 minutes", run.Find<LinkLabel>("demoLabel").Text);
+				for (int tick = 2; tick < 3600; tick++) run.Tick("demoTimer_Tick");
+				Assert.False(closed);
+				run.Tick("demoTimer_Tick");
+				Assert.True(closed);
+			}
+		}
+
+		[Fact]
+		public void TabsSetTheHeaderText()
+		{
+			using (FormRun run = new FormRun())
+			{
+				TabControl tabs = run.Find<TabControl>("tabs");
+				string[] headers = { "References Nodes", "Activity Logs", "System Configurations", "Observed Objects" };
+				for (int i = 0; i < 4; i++)
+				{
+					tabs.SelectedIndex = (i + 1) % 4;
+					Assert.Equal(headers[i], run.Find<Label>("HeaderLabel").Text);
+				}
+			}
+		}
 	}
 }
