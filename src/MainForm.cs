@@ -1331,8 +1331,8 @@ namespace upserve
 			if( radioSingleLog.Checked == true ) MyIni.IniWriteValue("general","logmethod","single");
 			else MyIni.IniWriteValue("general","logmethod","split");
 
-			MyIni.IniWriteValue("notification", "email", emailadd.Text.Replace("\r\n","|"));
-			MyIni.IniWriteValue("notification", "sms", smsadd.Text.Replace("\r\n","|"));
+			MyIni.IniWriteValue("notification", "email", emailadd.Text.Replace("\r\n","\n").Replace("\n","|"));
+			MyIni.IniWriteValue("notification", "sms", smsadd.Text.Replace("\r\n","\n").Replace("\n","|"));
 
 			MyIni.IniWriteValue("notification","lowdown_email",(partlyDownEmail.Checked == true)?"1":"0");
 			MyIni.IniWriteValue("notification","lowdown_sms",(partlyDownSMS.Checked == true)?"1":"0");

@@ -1,4 +1,5 @@
 using System.Windows.Forms;
+using upserve;
 using Xunit;
 
 namespace tests
@@ -13,9 +14,18 @@ namespace tests
 				run.Find<TabControl>("tabs").SelectedIndex = 3;
 				run.Find<CheckBox>("partlyDownEmail").Checked = true;
 				run.Find<TextBox>("smtpserver").Text = "mail.example.org";
+				// Two addresses as typed under Mono, where Enter gives a lone "\n".
+				run.Find<TextBox>("emailadd").Text = "a@example.org\nb@example.org";
 				run.Find<Button>("SaveConfig").PerformClick();
 				Assert.Equal("1", run.Ini("notification", "lowdown_email"));
 				Assert.Equal("mail.example.org", run.Ini("email", "smtp"));
+				Assert.Equal("a@example.org|b@example.org", run.Ini("notification", "email"));
+				using (MainForm again = new MainForm())
+				{
+					again.Show();
+					Application.DoEvents();
+					Assert.Equal("a@example.org\r\nb@example.org", again.Controls.Find("emailadd", true)[0].Text);
+				}
 			}
 		}
 
