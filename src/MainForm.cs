@@ -2065,7 +2065,7 @@ namespace upserve
 
 		private void licenseLink_LinkClicked(object sender, System.Windows.Forms.LinkLabelLinkClickedEventArgs e)
 		{
-			System.Diagnostics.Process.Start("http://www.ixneno.com/upserve/licensing.php");
+			OpenLicensing("http://www.ixneno.com/upserve/licensing.php");
 		}
 
 		private void MainForm_Deactivate(object sender, System.EventArgs e)
@@ -2097,9 +2097,16 @@ namespace upserve
 			demoLabel.Text = "EVALUATION VERSION - Software will close in " + remleft + " minutes";
 		}
 
+		private void OpenLicensing(string url)
+		{
+			// Mono 6.6 and later throw for a URL given to Process.Start; xdg-open opens it there.
+			try { System.Diagnostics.Process.Start(url); }
+			catch( System.ComponentModel.Win32Exception ) { System.Diagnostics.Process.Start("xdg-open", url); }
+		}
+
 		private void demoLabel_LinkClicked(object sender, System.Windows.Forms.LinkLabelLinkClickedEventArgs e)
 		{
-			System.Diagnostics.Process.Start("http://www.ixneno.com/upserve/licensing.php");
+			OpenLicensing("http://www.ixneno.com/upserve/licensing.php");
 		}
 
 	}

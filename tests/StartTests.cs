@@ -1,4 +1,6 @@
+using System;
 using System.Data;
+using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using Xunit;
@@ -33,6 +35,30 @@ namespace tests
 				Assert.True(((Timer)run.Field("demoTimer")).Enabled);
 				Assert.False((bool)run.Call("ckSerial", "someone@example.org", "Someone", "not a serial"));
 			}
+		}
+
+		[Fact]
+		public void LicensingLinksHandTheUrlToXdgOpenAndKeepRunning()
+		{
+			string bin = Path.Combine(Path.GetTempPath(), "upserve-bin-" + Guid.NewGuid());
+			Directory.CreateDirectory(bin);
+			string record = Path.Combine(bin, "opened");
+			File.WriteAllText(Path.Combine(bin, "xdg-open"), "#!/bin/sh\necho \"$@\" >> " + record + "\n");
+			System.Diagnostics.Process.Start("chmod", "+x " + bin + "/xdg-open").WaitForExit();
+			string path = Environment.GetEnvironmentVariable("PATH");
+			Environment.SetEnvironmentVariable("PATH", bin + ":" + path);
+			try
+			{
+				using (FormRun run = new FormRun())
+				{
+					run.Call("licenseLink_LinkClicked", null, null);
+					run.Call("demoLabel_LinkClicked", null, null);
+					for (int wait = 0; wait < 50 && (!File.Exists(record) || File.ReadAllLines(record).Length < 2); wait++) System.Threading.Thread.Sleep(100);
+					Assert.Equal(new[] { "http://www.ixneno.com/upserve/licensing.php", "http://www.ixneno.com/upserve/licensing.php" }, File.ReadAllLines(record));
+					Assert.True(run.Form.Visible);
+				}
+			}
+			finally { Environment.SetEnvironmentVariable("PATH", path); }
 		}
 
 		[Fact]
