@@ -1842,6 +1842,7 @@ namespace upserve
 			// written even if a test is running.
 			SaveConfigs();
 			if( thread != null ) thread.Abort();
+			notifyIcon.Dispose();
 		}
 
 		private void QueryTimerIntervalSetting_TextChanged(object sender, System.EventArgs e)
@@ -2084,6 +2085,7 @@ namespace upserve
 		private void notifyIcon_Click(object sender, System.EventArgs e)
 		{
 			this.WindowState = FormWindowState.Normal;
+			this.Activate();
 		}
 
 		private void demoTimer_Tick(object sender, System.EventArgs e)

@@ -44,8 +44,12 @@ namespace tests
 
 				run.Find<TextBox>("QueryTimerIntervalSetting").Text = "7";
 				Assert.Equal(7000, ((Timer)run.Field("QueryTimer")).Interval);
+				// Under Mono a tray icon left undisposed at close keeps the process from ending.
+				bool iconDisposed = false;
+				((System.ComponentModel.Component)run.Field("notifyIcon")).Disposed += (sender, e) => iconDisposed = true;
 				run.Form.Close();
 				Assert.Equal("7000", run.Ini("general", "queryinterval"));
+				Assert.True(iconDisposed);
 			}
 		}
 	}
