@@ -1476,9 +1476,9 @@ namespace upserve
 			IniFile MyIni = new IniFile("config.ini");
 			string objectsConfig = null;
 			int i;
-			// VisibleRowCount counts the empty new-row line at the bottom, so it is excluded here.
+			// The table's view holds every object, also those scrolled out of sight, and no new-row line.
 			// objectsConfig starts as null, and C# concatenation treats null as "".
-			for(i=0;i<dataGrid1.VisibleRowCount-1;i++)
+			for(i=0;i<((DataTable)dataGrid1.DataSource).DefaultView.Count;i++)
 			{
 				// Saves each row as "name;address;ports|", the format CreateDataTableA reads back.
 				objectsConfig = objectsConfig + dataGrid1[i,0] + ";" + dataGrid1[i,1] + ";" + dataGrid1[i,2] + "|";
@@ -1518,10 +1518,9 @@ namespace upserve
 		/// </summary>
 		private void NodeTest()
 		{
-			// There always should be at least an empty row in the datagrid
-			// VisibleRowCount should then always be counting this extra row
-			// This must not be tested, so we don't match it with "-1"
-			if( dataGrid1.VisibleRowCount > 1 )
+			// The table's view counts every object, also those below the visible rows, and not the
+			// grid's empty new-row line
+			if( ((DataTable)dataGrid1.DataSource).DefaultView.Count > 0 )
 			{
 				// Confirm that the query is now actively doing something
 				threadActive = true; // Make sure we do not repeat another query
@@ -1532,7 +1531,7 @@ namespace upserve
 				bool firstIsSet = false; // Make sure we checked the first host
 				int i;
 
-				for( i=0; i < dataGrid1.VisibleRowCount-1; i++ )
+				for( i=0; i < ((DataTable)dataGrid1.DataSource).DefaultView.Count; i++ )
 				{
 					if( dataGrid1[i,6] != null ) // Skip the blank row added by the dataTable
 					{

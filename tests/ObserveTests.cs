@@ -70,6 +70,24 @@ namespace tests
 		}
 
 		[Fact]
+		public void ObjectsBelowTheVisibleRowsAreSavedAndTested()
+		{
+			string objects = "";
+			for (int i = 1; i <= 20; i++) objects += "o" + i + ";127.0.0." + i + ";x|";
+			using (FormRun run = new FormRun(objects))
+			{
+				DataGrid grid = run.Find<DataGrid>("dataGrid1");
+				Assert.True(grid.VisibleRowCount < 20);
+				grid.CurrentCell = new DataGridCell(1, 1);
+				Assert.Equal(objects, run.Ini("observe", "objects"));
+				DataTable table = (DataTable)grid.DataSource;
+				for (int i = 0; i < 19; i++) table.Rows[i]["QOrder"] = 1;
+				run.QueryTick();
+				Assert.Equal("MALFORMED PORT STRING", table.Rows[19]["Status"]);
+			}
+		}
+
+		[Fact]
 		public void PauseStopsTheMonitorUntilResumedByHandOrAfterAMinute()
 		{
 			using (FormRun run = new FormRun())
