@@ -1211,8 +1211,8 @@ namespace upserve
 
 		/// <summary>
 		/// Speaks SMTP by hand on port 25 of the configured server. Reads the greeting, and one reply
-		/// line after each command before writing the next. Only InvalidOperationException is caught
-		/// here. An exception from the connect in the constructor is thrown before the try.
+		/// line after each command before writing the next. A failed connect (SocketException) and an
+		/// InvalidOperationException are logged, so the monitoring thread goes on.
 		/// </summary>
 		private void Sendmail(string to, string subject, string body)
 		{
@@ -1221,13 +1221,13 @@ namespace upserve
 			to = to.Replace("\n", "");
 			to = to.Replace("\r", "");
 
-			TcpClient client = new System.Net.Sockets.TcpClient(smtpserver.Text, 25);
 			string CRLF = "\r\n";
 			string data;
 			Byte[] aBytes;
 			
 			try
 			{
+				TcpClient client = new System.Net.Sockets.TcpClient(smtpserver.Text, 25);
 				NetworkStream stream = client.GetStream();
 				StreamReader reader = new StreamReader(client.GetStream());
 				reader.ReadLine();
@@ -1273,6 +1273,10 @@ namespace upserve
 
 			}
 			catch(InvalidOperationException e) 
+			{
+				doLog("Error sending mail: " + e.ToString());
+			}
+			catch(SocketException e) 
 			{
 				doLog("Error sending mail: " + e.ToString());
 			}

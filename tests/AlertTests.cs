@@ -1,8 +1,11 @@
 using System.Collections.Generic;
+using System.Data;
 using System.IO;
+using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Threading;
+using System.Windows.Forms;
 using Xunit;
 
 namespace tests
@@ -78,6 +81,19 @@ namespace tests
 				}
 			}
 			finally { smtp.Stop(); }
+		}
+
+		[Fact]
+		public void AnUnreachableMailServerIsLoggedAndMonitoringGoesOn()
+		{
+			using (FormRun run = new FormRun("gone;127.0.0.1;" + FormRun.ClosedPort() + "|", Config("")))
+			{
+				run.QueryTick();
+				ListBox log = run.Find<ListBox>("log");
+				Assert.Equal(2, log.Items.Cast<string>().Count(line => line.Contains("Error sending mail")));
+				run.QueryTick();
+				Assert.Equal(2, ((DataTable)run.Find<DataGrid>("dataGrid1").DataSource).Rows[0]["QOrder"]);
+			}
 		}
 
 		[Fact]
