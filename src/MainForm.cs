@@ -1165,6 +1165,8 @@ namespace upserve
 
 		private void MainForm_Load(object sender, System.EventArgs e)
 		{
+			// Mono raises Load again each time it recreates the window (ShowInTaskbar); run it once
+			if( dataGrid1.DataSource != null ) return;
 			// Check the license
 			IniFile ini = new IniFile("config.ini");
 			string sn_mysn = ini.IniReadValue("general", "license_serial");

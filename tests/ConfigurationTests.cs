@@ -30,6 +30,19 @@ namespace tests
 		}
 
 		[Fact]
+		public void HidingAndShowingTheTaskbarButtonKeepsTheLoadedReferences()
+		{
+			using (FormRun run = new FormRun("", "references=127.0.0.1:18080|"))
+			{
+				// As MainForm_Deactivate and MainForm_Activated do; Mono recreates the window for it.
+				run.Form.ShowInTaskbar = false;
+				run.Form.ShowInTaskbar = true;
+				Application.DoEvents();
+				Assert.Single(run.Find<CheckedListBox>("referenceList").Items);
+			}
+		}
+
+		[Fact]
 		public void TreeShowsOnlyTheChosenPanelAndIntervalAndClosingAreSaved()
 		{
 			using (FormRun run = new FormRun())
