@@ -1503,10 +1503,12 @@ namespace upserve
 
 		private void QueryTimer_Tick(object sender, System.EventArgs e)
 		{
-			// Mono does not repaint the grid for the worker thread's writes
+			// Mono does not repaint the grid for the cells that NodeTest sets
 			dataGrid1.Invalidate();
 			//We are not already executing testing
 			if( threadActive == false ) {
+				// Marked here, so a tick that comes before the thread runs starts no second test
+				threadActive = true;
 				// Starting a thread to process the testing
 				this.thread = new Thread(new ThreadStart(this.NodeTest));
 				// Making node testing thread the least prioritary
@@ -1514,6 +1516,18 @@ namespace upserve
 				// Run the thread
 				this.thread.Start();
 			}
+		}
+
+		private delegate void CellWrite(int row, int column, object value);
+
+		/// <summary>
+		/// Sets a cell of the grid on the thread that created it. NodeTest runs on its own thread and
+		/// waits here until the change is made.
+		/// </summary>
+		private void SetCell(int row, int column, object value)
+		{
+			if( dataGrid1.InvokeRequired ) dataGrid1.Invoke(new CellWrite(SetCell), new object[]{row, column, value});
+			else dataGrid1[row,column] = value;
 		}
 
 		/// <summary>
@@ -1554,10 +1568,10 @@ namespace upserve
 
 				string logval = "Testing node " + dataGrid1[hostToQuery,1] + " - ";
 
-				dataGrid1[hostToQuery,4] = "Testing ...";
+				SetCell(hostToQuery,4,"Testing ...");
 				// Counting the query before testing moves this host behind the others on the next
 				// tick.
-				dataGrid1[hostToQuery,6] = Convert.ToInt32(dataGrid1[hostToQuery,6])+1;
+				SetCell(hostToQuery,6,Convert.ToInt32(dataGrid1[hostToQuery,6])+1);
 
 				// Waiting for one second between each test to avoid flooding
 				System.Threading.Thread.Sleep(1000);
@@ -1570,15 +1584,16 @@ namespace upserve
 					int p;
 					for( p=0; p < hports.Length; p++ )
 					{
-						// An empty or non-positive entry stops the run for this host with an error
-						// status, and the ports after it are not tested.
-						if( hports[p] != "" && Convert.ToInt32(hports[p]) > 0 )
+						// An empty, non-numeric or non-positive entry stops the run for this host with
+						// an error status, and the ports after it are not tested.
+						int port;
+						if( hports[p] != "" && Int32.TryParse(hports[p], out port) && port > 0 )
 						{
 							logval = logval + "[" + hports[p] + " ";
-							dataGrid1[hostToQuery,3] = System.DateTime.Now.ToLongTimeString();
+							SetCell(hostToQuery,3,System.DateTime.Now.ToLongTimeString());
+							TcpClient tcpclnt = new TcpClient();
 							try 
 							{
-								TcpClient tcpclnt = new TcpClient();
 								tcpclnt.ReceiveTimeout = 1;
 								tcpclnt.SendTimeout = 1;
 								// DateTime ticks are 100 ns, so dividing by 10000 gives
@@ -1588,20 +1603,21 @@ namespace upserve
 								tcpclnt.Connect(dataGrid1[hostToQuery,1].ToString(), Convert.ToInt32(hports[p])); 
 								tcpclnt.Close();
 								long curtcount = System.DateTime.Now.Ticks;
-								dataGrid1[hostToQuery,5] = ((curtcount-tcount)/10000)+"ms";
+								SetCell(hostToQuery,5,((curtcount-tcount)/10000)+"ms");
 								logval = logval + "OK]";
 								// Decrement the alert fail counter
 								if( Convert.ToInt32(dataGrid1[hostToQuery,7])>0 )
 								{
-									dataGrid1[hostToQuery,7] = (Convert.ToInt32(dataGrid1[hostToQuery,7]))-1;
+									SetCell(hostToQuery,7,(Convert.ToInt32(dataGrid1[hostToQuery,7]))-1);
 								}
 							}
 							catch (Exception) 
 							{ 
 								// Connection failed on this port
-								dataGrid1[hostToQuery,4] = "FAILED [Port " + hports[p] + "]";
+								tcpclnt.Close();
+								SetCell(hostToQuery,4,"FAILED [Port " + hports[p] + "]");
 								logval = logval + "ERR]";
-								dataGrid1[hostToQuery,7] = Convert.ToInt32(dataGrid1[hostToQuery,7])+1; // Increment the alert fail counter
+								SetCell(hostToQuery,7,Convert.ToInt32(dataGrid1[hostToQuery,7])+1); // Increment the alert fail counter
 
 								// Full down is reached when the fail count is at least the number
 								// of comma-separated entries. For "80,443" that means two
@@ -1609,7 +1625,7 @@ namespace upserve
 								// port fails per run.
 								if( Convert.ToInt32(dataGrid1[hostToQuery,7])>=hports.Length )
 								{
-									dataGrid1[hostToQuery,4] = "SERVER DOWN";
+									SetCell(hostToQuery,4,"SERVER DOWN");
 									downReport(true, dataGrid1[hostToQuery,0].ToString(), hostToQuery);
 								}
 								else downReport(false, dataGrid1[hostToQuery,0].ToString(), hostToQuery);
@@ -1624,7 +1640,7 @@ namespace upserve
 						else 
 						{
 							logval = logval + "[No port to test]";
-							dataGrid1[hostToQuery,4] = "ERROR [No Port]";
+							SetCell(hostToQuery,4,"ERROR [No Port]");
 							doLog (logval);
 							// Dispose of the transverse - Stop testing the other ports
 							threadActive = false;
@@ -1634,7 +1650,7 @@ namespace upserve
 					}
 					// Reached only when every listed port connected, since each failure path
 					// aborts the thread first.
-					dataGrid1[hostToQuery,4] = "Success";
+					SetCell(hostToQuery,4,"Success");
 					doLog(logval);
 					// Dispose of the transverse - Stop testing the other ports
 					threadActive = false;
@@ -1643,13 +1659,14 @@ namespace upserve
 				else 
 				{ 
 					logval = logval + "Malformed port string";
-					dataGrid1[hostToQuery,4] = "MALFORMED PORT STRING";
+					SetCell(hostToQuery,4,"MALFORMED PORT STRING");
 					doLog(logval);
 					// Dispose of the transverse - Stop testing the other ports
 					threadActive = false;
 					thread.Abort();
 				}
 			}
+			else threadActive = false;
 		}
 
 		private void downReport(bool fulldown, string servername, int id)
@@ -1704,9 +1721,9 @@ namespace upserve
 			{
 				string refname = referenceList.Items[i].ToString();
 				string[] refdata = refname.Split(':');
+				TcpClient tcpclnt = new TcpClient();
 				try
 				{
-					TcpClient tcpclnt = new TcpClient();
 					tcpclnt.ReceiveTimeout = 1;
 					tcpclnt.SendTimeout = 1;
 					tcpclnt.Connect(refdata[0], Convert.ToInt32(refdata[1])); 
@@ -1715,7 +1732,7 @@ namespace upserve
 					// reachable". It is inverted in the return below.
 					refresult = false;
 				}
-				catch (Exception) {}
+				catch (Exception) { tcpclnt.Close(); }
 			}
 			if( refresult == false )
 			{
@@ -1781,8 +1798,12 @@ namespace upserve
 			doLog("Monitor resumed - now active");
 		}
 
+		private delegate void LogWrite(string logEntryValue);
+
 		private void doLog(string logEntryValue)
 		{
+			// NodeTest logs from its own thread: the entry is made on the thread that created the list
+			if( log.InvokeRequired ) { log.Invoke(new LogWrite(doLog), new object[]{logEntryValue}); return; }
 			// We make it dynamic because the textarea control has
 			// no autoscroll within our framework
 			log.Items.Add(System.DateTime.Now.ToString() + " : " + logEntryValue);

@@ -56,11 +56,12 @@ namespace tests
 			Call(handler, null, EventArgs.Empty);
 		}
 
-		// Runs one QueryTimer tick and waits for the node test it starts.
+		// Runs one QueryTimer tick and waits for the node test it starts, handling the grid and log
+		// changes that it hands to this thread meanwhile.
 		public void QueryTick()
 		{
 			Tick("QueryTimer_Tick");
-			((Thread)Field("thread")).Join();
+			while (!((Thread)Field("thread")).Join(10)) Application.DoEvents();
 		}
 
 		// A started listener on a free port of 127.0.0.1; connects to it succeed.

@@ -49,21 +49,28 @@ namespace tests
 			try
 			{
 				string open = FormRun.Port(listener).ToString(), closed = FormRun.ClosedPort().ToString();
-				string objects = "up;127.0.0.1;" + open + "|partly;127.0.0.1;" + open + "," + closed + "|down;127.0.0.1;" + closed + "|bad;127.0.0.1;x|none;127.0.0.1;0,80|";
+				string objects = "up;127.0.0.1;" + open + "|partly;127.0.0.1;" + open + "," + closed + "|down;127.0.0.1;" + closed + "|bad;127.0.0.1;x|none;127.0.0.1;0,80|word;127.0.0.1;x,80|";
 				using (FormRun run = new FormRun(objects))
 				{
 					DataTable table = (DataTable)run.Find<DataGrid>("dataGrid1").DataSource;
-					string[] expected = { "ERROR [No Port]", "MALFORMED PORT STRING", "SERVER DOWN", "FAILED [Port " + closed + "]", "Success" };
-					for (int tick = 0; tick < 5; tick++)
+					// The node test's thread hands its changes of the grid to the form's thread.
+					bool offThread = false;
+					System.Threading.Thread formThread = System.Threading.Thread.CurrentThread;
+					table.ColumnChanged += (sender, e) => offThread |= System.Threading.Thread.CurrentThread != formThread;
+					string[] expected = { "ERROR [No Port]", "ERROR [No Port]", "MALFORMED PORT STRING", "SERVER DOWN", "FAILED [Port " + closed + "]", "Success" };
+					for (int tick = 0; tick < 6; tick++)
 					{
+						// A tick while a node test runs starts no other one.
+						run.Tick("QueryTimer_Tick");
 						run.QueryTick();
-						int row = 4 - tick;
+						int row = 5 - tick;
 						Assert.Equal(expected[tick], table.Rows[row]["Status"]);
 						Assert.Equal(1, table.Rows[row]["QOrder"]);
 						if (row > 0) Assert.Equal(0, table.Rows[row - 1]["QOrder"]);
 					}
 					Assert.EndsWith("ms", (string)table.Rows[0]["Latency"]);
 					Assert.NotEqual("Never", table.Rows[0]["Last Query"]);
+					Assert.False(offThread);
 				}
 			}
 			finally { listener.Stop(); }
