@@ -1808,10 +1808,10 @@ namespace upserve
 			// no autoscroll within our framework
 			log.Items.Add(System.DateTime.Now.ToString() + " : " + logEntryValue);
 			// Get our max log entries
-			int logMax = 100;
-			// The limit is read from the box on every call. Text with any digit is converted
-			// whole.
-			if(Regex.IsMatch(LogLines.Text,"[0-9]")) logMax = Convert.ToInt32(LogLines.Text);
+			int logMax;
+			// The limit is read from the box on every call. Text that is not a whole number keeps
+			// 100.
+			if( !Int32.TryParse(LogLines.Text, out logMax) ) logMax = 100;
 			
 			// Discard old log items
 			if( log.Items.Count >= logMax ) log.Items.RemoveAt(0);
@@ -1873,9 +1873,10 @@ namespace upserve
 
 		private void QueryTimerIntervalSetting_TextChanged(object sender, System.EventArgs e)
 		{
-			// Seconds in the box become milliseconds: 5 becomes 5000. Non-numeric text throws from
-			// Convert.ToInt32.
-			if( QueryTimerIntervalSetting.Text != "" ) QueryTimer.Interval = Convert.ToInt32(QueryTimerIntervalSetting.Text) * 1000;
+			// Seconds in the box become milliseconds: 5 becomes 5000. Text that is not a positive
+			// number of seconds keeps the interval.
+			int seconds;
+			if( Int32.TryParse(QueryTimerIntervalSetting.Text, out seconds) && seconds > 0 && seconds <= Int32.MaxValue / 1000 ) QueryTimer.Interval = seconds * 1000;
 		}
 
 		private void configTree_AfterSelect(object sender, System.Windows.Forms.TreeViewEventArgs e)

@@ -57,6 +57,10 @@ namespace tests
 
 				run.Find<TextBox>("QueryTimerIntervalSetting").Text = "7";
 				Assert.Equal(7000, ((Timer)run.Field("QueryTimer")).Interval);
+				// Text that is no positive number of seconds keeps the last interval.
+				run.Find<TextBox>("QueryTimerIntervalSetting").Text = "0";
+				run.Find<TextBox>("QueryTimerIntervalSetting").Text = "7s";
+				Assert.Equal(7000, ((Timer)run.Field("QueryTimer")).Interval);
 				// Under Mono a tray icon left undisposed at close keeps the process from ending.
 				bool iconDisposed = false;
 				((System.ComponentModel.Component)run.Field("notifyIcon")).Disposed += (sender, e) => iconDisposed = true;

@@ -18,6 +18,12 @@ namespace tests
 				run.Find<TextBox>("LogLines").Text = "3";
 				for (int i = 0; i < 6; i++) pause.PerformClick();
 				Assert.InRange(log.Items.Count, 1, 3);
+				// A limit that is not a whole number leaves the default, and logging goes on.
+				int count = log.Items.Count;
+				run.Find<TextBox>("LogLines").Text = "3 lines";
+				pause.PerformClick();
+				pause.PerformClick();
+				Assert.Equal(count + 2, log.Items.Count);
 				tabs.SelectedIndex = 2;
 				run.Find<Button>("ClearLogsButton").PerformClick();
 				Assert.Empty(log.Items);
