@@ -1213,10 +1213,11 @@ namespace upserve
 
 		/// <summary>
 		/// Speaks SMTP by hand on port 25 of the configured server. Reads the greeting, and one reply
-		/// line after each command before writing the next. A failed connect (SocketException) and an
-		/// InvalidOperationException are logged, so the monitoring thread goes on.
+		/// line after each command before writing the next. A failed connect (SocketException), a
+		/// failed read or write (IOException) and an InvalidOperationException are logged and give
+		/// false, so the monitoring thread goes on.
 		/// </summary>
-		private void Sendmail(string to, string subject, string body)
+		private bool Sendmail(string to, string subject, string body)
 		{
 			// Addresses come from multi-line text split on '\n', so stray CR and LF characters are
 			// removed before they go into RCPT TO.
@@ -1227,9 +1228,10 @@ namespace upserve
 			string data;
 			Byte[] aBytes;
 			
+			TcpClient client = null;
 			try
 			{
-				TcpClient client = new System.Net.Sockets.TcpClient(smtpserver.Text, 25);
+				client = new System.Net.Sockets.TcpClient(smtpserver.Text, 25);
 				NetworkStream stream = client.GetStream();
 				StreamReader reader = new StreamReader(client.GetStream());
 				reader.ReadLine();
@@ -1272,7 +1274,7 @@ namespace upserve
 
 				stream.Close();
 				reader.Close();
-
+				return true;
 			}
 			catch(InvalidOperationException e) 
 			{
@@ -1282,6 +1284,16 @@ namespace upserve
 			{
 				doLog("Error sending mail: " + e.ToString());
 			}
+			catch(IOException e)
+			{
+				doLog("Error sending mail: " + e.ToString());
+			}
+			finally
+			{
+				// Also closes the connection when a command fails half way
+				if( client != null ) client.Close();
+			}
+			return false;
 		}
 
 		private void LoadConfigs()
@@ -1687,8 +1699,8 @@ namespace upserve
 					int i;
 					for(i=0;i<emailarr.Length;i++) 
 					{
-						Sendmail(emailarr[i],"Down Report","Server "+servername+" went "+(fulldown==true?"down":"partly down"));
-						doLog("Sent mail to "+emailarr[i]);
+						if( Sendmail(emailarr[i],"Down Report","Server "+servername+" went "+(fulldown==true?"down":"partly down")) )
+							doLog("Sent mail to "+emailarr[i]);
 					}
 				}
 
@@ -1698,8 +1710,8 @@ namespace upserve
 					int j;
 					for(j=0;j<smsarr.Length;j++) 
 					{
-						Sendmail(smsarr[j],"Down report","Server "+servername+" went "+(fulldown==true?"down":"partly down"));
-						doLog("Sent sms to "+smsarr[j]);
+						if( Sendmail(smsarr[j],"Down report","Server "+servername+" went "+(fulldown==true?"down":"partly down")) )
+							doLog("Sent sms to "+smsarr[j]);
 					}
 
 				}

@@ -93,6 +93,14 @@ namespace tests
 				Assert.Equal(2, log.Items.Cast<string>().Count(line => line.Contains("Error sending mail")));
 				run.QueryTick();
 				Assert.Equal(2, ((DataTable)run.Find<DataGrid>("dataGrid1").DataSource).Rows[0]["QOrder"]);
+
+				// A server that hangs up at once makes the writes fail.
+				TcpListener closing = new TcpListener(IPAddress.Loopback, 25);
+				closing.Start();
+				new Thread(() => { try { while (true) closing.AcceptTcpClient().Close(); } catch (SocketException) { } }) { IsBackground = true }.Start();
+				try { run.QueryTick(); }
+				finally { closing.Stop(); }
+				Assert.Equal(6, log.Items.Cast<string>().Count(line => line.Contains("Error sending mail")));
 			}
 		}
 
