@@ -1559,7 +1559,7 @@ namespace upserve
 
 				// Host we are testing
 				int hostToQuery = 0;
-				int gap = 0;
+				int leastQueries = 0;
 				bool firstIsSet = false; // Make sure we checked the first host
 				int i;
 
@@ -1569,10 +1569,10 @@ namespace upserve
 					{
 						// The <= lets a later row win a tie. With QOrder values 2,1,1 the third
 						// row (index 2) is chosen, so equal rows take turns from the bottom up.
-						if( firstIsSet == false || Convert.ToInt32(dataGrid1[i,6]) <= gap ) // Query host with the least requests
+						if( firstIsSet == false || Convert.ToInt32(dataGrid1[i,6]) <= leastQueries ) // Query host with the least requests
 						{
 							hostToQuery = i;
-							gap = Convert.ToInt32(dataGrid1[i,6]);
+							leastQueries = Convert.ToInt32(dataGrid1[i,6]);
 							firstIsSet = true;
 						}
 					}
@@ -1612,7 +1612,7 @@ namespace upserve
 								// milliseconds. 25,000,000 ticks is shown as "2500ms". The value
 								// includes the whole connect and close.
 								long tcount = System.DateTime.Now.Ticks;
-								tcpclnt.Connect(dataGrid1[hostToQuery,1].ToString(), Convert.ToInt32(hports[p])); 
+								tcpclnt.Connect(dataGrid1[hostToQuery,1].ToString(), port); 
 								tcpclnt.Close();
 								long curtcount = System.DateTime.Now.Ticks;
 								SetCell(hostToQuery,5,((curtcount-tcount)/10000)+"ms");
