@@ -1725,7 +1725,7 @@ namespace upserve
 		/// </summary>
 		private bool testReferences()
 		{
-			bool refresult = true;
+			bool referencesUnavailable = true;
 
 			int i;
 			
@@ -1740,13 +1740,11 @@ namespace upserve
 					tcpclnt.SendTimeout = 1;
 					tcpclnt.Connect(refdata[0], Convert.ToInt32(refdata[1])); 
 					tcpclnt.Close();
-					// refresult flips to false on the first success, meaning "some reference is
-					// reachable". It is inverted in the return below.
-					refresult = false;
+					referencesUnavailable = false;
 				}
 				catch (Exception) { tcpclnt.Close(); }
 			}
-			if( refresult == false )
+			if( referencesUnavailable == false )
 			{
 				doLog("References tested and available");
 				return true;
