@@ -1233,42 +1233,42 @@ namespace upserve
 			{
 				client = new System.Net.Sockets.TcpClient(smtpserver.Text, 25);
 				NetworkStream stream = client.GetStream();
-				StreamReader reader = new StreamReader(client.GetStream());
+				StreamReader reader = new StreamReader(stream);
 				reader.ReadLine();
 
 				//Introduce ourselves
 				data = "HELO server " + CRLF;
-				aBytes = System.Text.Encoding.ASCII.GetBytes(data.ToCharArray());
+				aBytes = System.Text.Encoding.ASCII.GetBytes(data);
 				stream.Write(aBytes, 0, aBytes.Length);
 				reader.ReadLine();
 
 				//Who's the mail from?
 				data = "MAIL FROM: <" + fromemail.Text + ">" + CRLF;
-				aBytes = System.Text.Encoding.ASCII.GetBytes(data.ToCharArray());
+				aBytes = System.Text.Encoding.ASCII.GetBytes(data);
 				stream.Write(aBytes, 0, aBytes.Length);
 				reader.ReadLine();
 			
 				//Who's the mail to?
 				data = "RCPT TO: <" + to + ">" + CRLF;
-				aBytes = System.Text.Encoding.ASCII.GetBytes(data.ToCharArray());
+				aBytes = System.Text.Encoding.ASCII.GetBytes(data);
 				stream.Write(aBytes, 0, aBytes.Length);
 				reader.ReadLine();
 
 				//The mail content
 				data = "DATA " + CRLF;
-				aBytes = System.Text.Encoding.ASCII.GetBytes(data.ToCharArray());
+				aBytes = System.Text.Encoding.ASCII.GetBytes(data);
 				stream.Write(aBytes, 0, aBytes.Length);
 				reader.ReadLine();
 
 				//The mail message body
 				data = "SUBJECT: " + subject + CRLF + body + CRLF + "." + CRLF;
-				aBytes = System.Text.Encoding.ASCII.GetBytes(data.ToCharArray());
+				aBytes = System.Text.Encoding.ASCII.GetBytes(data);
 				stream.Write(aBytes, 0, aBytes.Length);
 				reader.ReadLine();
 
 				//end the sending
 				data = "QUIT " + CRLF;
-				aBytes = System.Text.Encoding.ASCII.GetBytes(data.ToCharArray());
+				aBytes = System.Text.Encoding.ASCII.GetBytes(data);
 				stream.Write(aBytes, 0, aBytes.Length);
 				reader.ReadLine();
 
