@@ -1953,14 +1953,14 @@ namespace upserve
 			{
 				// An entry needs a ':' after its first character. An entry with more colons, such
 				// as an IPv6 address, still splits with the port taken from the second field.
-				if( (referenceList.Items[i].ToString()).LastIndexOf(":") > 0 )
+				if( referenceList.Items[i].ToString().LastIndexOf(":") > 0 )
 				{
 					string refname = referenceList.Items[i].ToString();
 					string[] refdata = refname.Split(':');
 					try
 					{
 						TcpClient tcpclnt = new TcpClient();
-						tcpclnt.Connect(refdata[0].ToString(), Convert.ToInt32(refdata[1])); 
+						tcpclnt.Connect(refdata[0], Convert.ToInt32(refdata[1])); 
 						tcpclnt.Close();
 						res = "Successfully Tested Node " + refdata[0] + " on port " + refdata[1] + "\r\n";
 						refLog.Text = refLog.Text + res;
